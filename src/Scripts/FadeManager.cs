@@ -64,7 +64,7 @@ public class FadeManager : MonoBehaviour {
 				fadeState = FadeState.SCENE_LOADING; 
 				currentFadeTime = fadeTime;
 				CursorManager.Instance.ChangeCursor(CursorManager.CursorType.cur_NORMAL);
-				Application.LoadLevel(nextScene);
+				if(nextScene != string.Empty)Application.LoadLevel(nextScene);
 			}
 		}
 		else if (fadeState == FadeState.FADE_OUT){	
@@ -89,9 +89,12 @@ public class FadeManager : MonoBehaviour {
 	}
 	
 	public void FadeIn(float time){
-		
+		FadeLevel(string.Empty, time);
 	}
 	public void FadeOut(float time){
-		
+		fadeTime = time;
+		currentFadeTime = time;
+		myCollider.enabled = true;
+		fadeState = FadeState.FADE_OUT;
 	}
 }

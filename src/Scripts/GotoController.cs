@@ -62,7 +62,7 @@ public class GotoController : MonoBehaviour {
 
 		
 		if(delta.sqrMagnitude > goToDeltaSqr){
-			Vector2 newPosition = delta.normalized * movingSpeed * Time.deltaTime;
+			Vector2 newPosition = delta.normalized * Mathf.Min(movingSpeed * Time.deltaTime, delta.magnitude);
 			this.transform.position += new Vector3(newPosition.x, newPosition.y,0.0f);
 		}
 		else{

@@ -110,7 +110,7 @@ public class LevelsManager : MonoBehaviour {
 		
 		for(int i = 0; i < levelDescriptions.Count; i++){
 			LevelDescription data = levelDescriptions[i];
-			if(data.medal[(int)difficulty] == 0) return false;
+			if(data.medal[(int)difficulty - 1] == 0) return false;
 		}
 		return true;
 	}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PlayerSettings : MonoBehaviour {
+	
+	public enum Difficulty {
+		EASY = 0,
+		MEDIUM,
+		HARD
+	}
+}
