@@ -81,7 +81,7 @@ public class LevelsManager : MonoBehaviour {
 	public void Reset(){
 		for(int i = 0; i < levelDescriptions.Count; i++){
 			LevelDescription data = levelDescriptions[i];
-			for(PlayerSettings.Difficulty d = PlayerSettings.Difficulty.EASY; (int)d <= 2; d++){
+			for(PlayerSettings.Difficulty d = PlayerSettings.Difficulty.EASY; d <= PlayerSettings.Difficulty.HARD; d++){
 				
 				data.isUnlocked[(int)d] = true;				
 				data.medal[(int)d] = 0;				
@@ -93,7 +93,7 @@ public class LevelsManager : MonoBehaviour {
 	
 	
 	public void UnlockAll(){
-		for(PlayerSettings.Difficulty d = PlayerSettings.Difficulty.EASY; (int)d <= 2; d++){
+		for(PlayerSettings.Difficulty d = PlayerSettings.Difficulty.EASY; d <= PlayerSettings.Difficulty.HARD; d++){
 			UnlockAll(d);
 		}
 	}
