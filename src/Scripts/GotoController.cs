@@ -18,8 +18,7 @@ public class GotoController : MonoBehaviour {
 	public FinishDelegateOneInt myDelegatesOneInt;
 	
 	public static GotoController AddGotoController(GameObject gameObject){
-		GotoController gc = gameObject.AddComponent<GotoController>();
-		return gc;
+		return gameObject.AddComponent<GotoController>();
 	}
 	
 	// Use this for initialization
