@@ -61,8 +61,8 @@ public class GotoController : MonoBehaviour {
 
 		
 		if(delta.sqrMagnitude > goToDeltaSqr){
-			Vector2 newPosition = delta.normalized * Mathf.Min(movingSpeed * Time.deltaTime, delta.magnitude);
-			this.transform.position += new Vector3(newPosition.x, newPosition.y,0.0f);
+			Vector2 step = delta.normalized * Mathf.Min(movingSpeed * Time.deltaTime, delta.magnitude);
+			this.transform.position += new Vector3(step.x, step.y,0.0f);
 		}
 		else{
 			Stop();
